@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class InGameAd : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            gameConfigs.mee.runActions(gameConfigs.INGAME_page);
+        }
+        else
+        {
+            print("InGame Ad is Calling In PC");
+        }
+	
+	}
+}
