@@ -14,6 +14,17 @@ public class DailyBonusUIHandler : MonoBehaviour {
 	void Start () {
 		setDataBasedOnSelected();
 	}
+	public void claimDailyBonus()
+	{
+		if(PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed) == 1)
+			return;
+		int pos = Mathf.Min(PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount), 6) - 1;
+		StaticVariables._scoreVal += StaticVariables.dialyBonusVal[pos];
+		PlayerPrefs.SetInt("ScoreVal", StaticVariables._scoreVal);
+		PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, 1);
+		StaticVariables.isDailyBonusAvaliable = false;
+		setDataBasedOnSelected();
+	}
 	private void setDataBasedOnSelected()
 	{
 		for(int i = 0;i < _tickMarkImg.Length;i ++)

@@ -132,6 +132,18 @@ public class GunSelection : MonoBehaviour
         }
 	}
 
+    public void SelectGun(int index)
+    {
+        StaticVariables._selectedGunNumber = index;
+        SetGun();
+    }
+
+    public void PlayGame()
+    {
+        LoadingGame.levelname = StaticVariables.ThemeName + "Level1";
+        Application.LoadLevel("LoadingScene");
+    }
+
     public void CheckGunsStatus()
     {
         if(StaticVariables._unlockedGuns == "1_1_1_1_1_1")

@@ -15,9 +15,11 @@ public class SoundTextureChanger : MonoBehaviour {
 		AudioListener.volume = System.Convert.ToInt32(!StaticVariables.soundOff);
 		ChangeTexture();
 	}
-	/// <summary>
-	/// Reads soundOff but never flips it, so callers toggle the flag first.
-	/// </summary>
+	public void ToggleSound()
+	{
+		StaticVariables.soundOff = !StaticVariables.soundOff;
+		ChangeTexture();
+	}
 	public void ChangeTexture()
 	{//if true is sound is ON
 		if(!StaticVariables.soundOff)

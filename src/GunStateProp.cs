@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum GunStateProp
+{
+	idle,
+	shooting,
+	reloading
+}

@@ -1,0 +1,82 @@
+/*
+ * Persistent object that opens the native popups: rate, share and the two unlock offers, each
+ * through NativeRate1, and acts on the answer.
+ */
+using UnityEngine;
+using Prime31;
+
+public class NativePopUp : MonoBehaviour {
+
+	public static NativePopUp myScript;
+
+	void Awake () {
+		if (myScript != null && myScript != this)
+		{
+			Destroy(gameObject);
+			return;
+		}
+		myScript = this;
+		DontDestroyOnLoad(gameObject);
+	}
+
+	public void Show_Rate1()
+	{
+		NativeRate1 rate = new NativeRate1("Rate Us", "Enjoying the game? Please take a moment to rate it.");
+		rate.OnComplete += OnRateComplete;
+	}
+
+	void OnRateComplete(MNDialogResult res)
+	{
+		if (res == MNDialogResult.YES)
+		{
+			PlayerPrefs.SetInt("RATING_STATUS", 1);
+			Application.OpenURL("market://details?id=com.integer.americansniperassassin");
+		}
+		else
+		{
+			PlayerPrefs.SetInt("RATING_COUNT", PlayerPrefs.GetInt("RATING_COUNT") + 1);
+		}
+	}
+
+	public void Show_Share()
+	{
+		NativeRate1 share = new NativeRate1("Share", "Share the game with your friends?", "Share", "Later");
+		share.OnComplete += OnShareComplete;
+	}
+
+	void OnShareComplete(MNDialogResult res)
+	{
+		if (res == MNDialogResult.YES)
+		{
+			GameConfigs2015.shareNew();
+		}
+	}
+
+	public void UnLockAllLevels()
+	{
+		NativeRate1 offer = new NativeRate1("Unlock All Levels", "Unlock every level of both themes now?", "Buy", "Later");
+		offer.OnComplete += OnUnlockLevelsComplete;
+	}
+
+	void OnUnlockLevelsComplete(MNDialogResult res)
+	{
+		if (res == MNDialogResult.YES)
+		{
+			GoogleIAB.purchaseProduct("com.integer.americansniperassassin.unlockalllevels", "payload that gets stored and returned");
+		}
+	}
+
+	public void UnLockAllChar()
+	{
+		NativeRate1 offer = new NativeRate1("Unlock All Guns", "Unlock every gun now?", "Buy", "Later");
+		offer.OnComplete += OnUnlockGunsComplete;
+	}
+
+	void OnUnlockGunsComplete(MNDialogResult res)
+	{
+		if (res == MNDialogResult.YES)
+		{
+			GoogleIAB.purchaseProduct("com.integer.americansniperassassin.unlockallguns", "payload that gets stored and returned");
+		}
+	}
+}

@@ -1,0 +1,9 @@
+/*
+ * Names a colour channel of ColorValues.
+ */
+public enum colorName
+{
+	red,
+	green,
+	blue
+}
