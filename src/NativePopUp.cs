@@ -54,29 +54,23 @@ public class NativePopUp : MonoBehaviour {
 
 	public void UnLockAllLevels()
 	{
-		NativeRate1 offer = new NativeRate1("Unlock All Levels", "Unlock every level of both themes now?", "Buy", "Later");
-		offer.OnComplete += OnUnlockLevelsComplete;
-	}
-
-	void OnUnlockLevelsComplete(MNDialogResult res)
-	{
-		if (res == MNDialogResult.YES)
-		{
-			GoogleIAB.purchaseProduct("com.integer.americansniperassassin.unlockalllevels", "payload that gets stored and returned");
-		}
+		Offer("Unlock All Levels", "Unlock every level of both themes now?", "com.integer.americansniperassassin.unlockalllevels");
 	}
 
 	public void UnLockAllChar()
 	{
-		NativeRate1 offer = new NativeRate1("Unlock All Guns", "Unlock every gun now?", "Buy", "Later");
-		offer.OnComplete += OnUnlockGunsComplete;
+		Offer("Unlock All Guns", "Unlock every gun now?", "com.integer.americansniperassassin.unlockallguns");
 	}
 
-	void OnUnlockGunsComplete(MNDialogResult res)
+	// Buy starts the purchase of the product.
+	void Offer(string title, string message, string sku)
 	{
-		if (res == MNDialogResult.YES)
-		{
-			GoogleIAB.purchaseProduct("com.integer.americansniperassassin.unlockallguns", "payload that gets stored and returned");
-		}
+		NativeRate1 offer = new NativeRate1(title, message, "Buy", "Later");
+		offer.OnComplete += res => {
+			if (res == MNDialogResult.YES)
+			{
+				GoogleIAB.purchaseProduct(sku, "payload that gets stored and returned");
+			}
+		};
 	}
 }
