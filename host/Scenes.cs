@@ -212,7 +212,7 @@ public static class Scenes
 		Store_RS rs = Store(shop.transform, 5, true);
 		Btn("CloseShop", .92f, .9f, () => rs.OnButtonClick(100), shop.transform, 80);
 		GameObject holder = Obj("GunHolder", null, 0, 0, 5);
-		holder.AddComponent<GunRotate>();
+		holder.AddComponent<GunRotate>().speed = 30;
 		GameObject[] guns = Enumerable.Range(1, 5).Select(i => Obj("GunModel" + i, holder.transform)).ToArray();
 		foreach (GameObject g in guns) g.SetActive(false);
 		Cam("Main Camera", null, 0, 0);
@@ -317,7 +317,7 @@ public static class Scenes
 		gm._bulletPrefabs = Enumerable.Range(1, 5).Select(i => { GameObject b = Add<Bullet>("Bullet" + i).gameObject; Engine.MakePrefab(b); return b; }).ToArray();
 		gm._camerasForBulltes = Enumerable.Range(1, 2).Select(i => Cam("BulletCamera" + i, null, 2, 0, false).AddComponent<BulletCamera>()).ToArray();
 		gm._GunsPropertie = Enumerable.Range(0, 5).Select(i => new Gunproperties { _bulletsCount = 5 + i, _totalBullets = 50,
-			_reloadTIme = 2f - .2f * i, _maxScopeVal = 4 + 2 * i, _statbility = 1, _range = 500 }).ToArray();
+			_reloadTIme = 3.2f - .2f * i, _maxScopeVal = 4 + 2 * i, _statbility = 1, _range = 500 }).ToArray();
 		gm.sliderMaxValue = 8;
 		gm._zoomButton = zoom; gm._accelButton = accel; gm._sliderBar = knob; gm._slider = slider; gm._shootButton = shoot;
 		gm._pause = pause; gm._nextMission = nextMission; gm._targetBG = targetBG;

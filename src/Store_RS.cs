@@ -260,6 +260,14 @@ public GUITexture Btn_Buy_UnlockAllLevelsAndGuns_Shop;
 		checkLocks ();
 	}
 	
+	void OnDestroy()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
+
 	private void purchaseFailedEvent( string error, int errorcode )
 	{
 		string[] skus2 = new string[11] {

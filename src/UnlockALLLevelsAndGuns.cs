@@ -78,6 +78,14 @@ public GUITexture Btn_Buy_UnlockAll;
 		checkLocks ();
 	}
 	
+	void OnDestroy()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
+
 	private void purchaseFailedEvent( string error, int errorcode )
 	{
 		string[] skus2 = new string[1] {
