@@ -149,14 +149,14 @@ public static class Scenes
 			slots.Add(today[i] = Tex("Today" + (i + 1), .15f + .14f * i, .55f, 120, 120));
 			slots.Add(ticks[i] = Tex("Tick" + (i + 1), .15f + .14f * i, .55f, 60, 60));
 		}
-		GUITexture down = Tex("BonusAmount", .5f, .35f, 300, 80), claim = Btn("Claim", .5f, .2f, () => dh.claimDailyBonus());
-		slots.AddRange(new Component[] { down, claim, Btn("CloseBonus", .9f, .85f, () => daily.ReverseAll(), null, 80) });
+		GUITexture down = Tex("BonusAmount", .5f, .35f, 300, 80), claim = Btn("Claim", .5f, .1f, () => dh.claimDailyBonus());
+		slots.AddRange(new Component[] { down, claim, Btn("CloseBonus", .75f, .9f, () => daily.ReverseAll(), null, 80) });
 		daily = Page("DailyBonusPage", slots.ToArray());
 		dh = Add<DailyBonusScript>("DailyBonus").gameObject.AddComponent<DailyBonusUIHandler>();
 		dh._tickMarkImg = ticks; dh._todayImg = today; dh._displayDown = Pics("Bonus", 6); dh.targetDownImage = down; dh.claimBtn = claim;
 
 		GUITexture badge = Btn("UnlockLevels", .9f, .85f, null, null, 120, 120);
-		GUITexture side = Btn("UnlockLevelsPopup", .85f, .5f, null, null, 300, 200);
+		GUITexture side = Btn("UnlockLevelsPopup", .85f, .15f, null, null, 300, 140);
 		rs.Btn_Buy_UnlockAllLevels = badge; rs.Btn_Buy_UnlockAllSidePopUpLevels = side;
 
 		GameObject cam = Cam("Main Camera", null, 1, -10);

@@ -72,6 +72,8 @@ public class GunSelection : MonoBehaviour
             else
             {
                 gunSelloadedTimes = 0;
+                sideUnlockAllGunsPopup.CallStart();
+                StaticVariables.unlockAllGunsShowing = true;
             }
             PlayerPrefs.SetInt("ShowGunNativePopUP", gunSelloadedTimes);
         }

@@ -136,6 +136,8 @@ public class MenuManager : MonoBehaviour
 				else
 				{
 					levelSelLoadedNumber = 0;
+					_sideUnlockLevelsPopup.CallStart();
+					StaticVariables.unlockAllLevelsShowing = true;
 					Invoke("AfterTouch", 1.5f);
 				}
 				PlayerPrefs.SetInt("UnlockLEvelsPopUPCount", levelSelLoadedNumber);

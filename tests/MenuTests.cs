@@ -84,6 +84,8 @@ public class MenuTests : GameTest
 			Click("DailyBonus");
 			Wait(.6f);
 			Click("Claim");
+			Click("CloseBonus");
+			Assert.DoesNotContain("Billing: purchase", Log);
 		}
 		Assert.Equal(100 + bonus, Int("ScoreVal"));
 		Assert.False(Tex("Claim").enabled);
@@ -165,6 +167,28 @@ public class MenuTests : GameTest
 		Assert.Equal(levels < 15, Tex("UnlockLevels").enabled);
 	}
 
+	// Taps on the popup are not read as hiding taps for 1.5 s after it shows.
+	[Fact]
+	public void Menu_UnlockLevelsSidePopupOnEveryThirdPlayTapAsksToBuyThenTheNextTapHidesIt()
+	{
+		Boot();
+		Wait(4.6f);
+		for (int i = 1; i <= 3; i++)
+		{
+			Click("Play");
+			Wait(1.2f);
+			Assert.Equal(i == 3, Visible("UnlockLevelsPopup"));
+			if (i < 3) { Click("ThemeHome"); Wait(1.2f); }
+		}
+		Click("UnlockLevelsPopup");
+		Assert.Contains("Billing: purchase of com.integer.americansniperassassin.unlockalllevels refused", Log);
+		Wait(.6f);
+		Assert.True(Visible("UnlockLevelsPopup"));
+		Tap(640, 700);
+		Wait(.6f);
+		Assert.False(Visible("UnlockLevelsPopup"));
+	}
+
 	[Fact]
 	public void Sound_SwitchMutesAndUnmutesAndTheMissionKeepsIt()
 	{
@@ -178,6 +202,12 @@ public class MenuTests : GameTest
 		Assert.Equal((0f, "SoundOn"), (AudioListener.volume, Tex("Sound").texture.name));
 		Load("Theme1Level1");
 		Assert.Equal(0f, AudioListener.volume);
+		Click("Play");
+		ArmAndZoom();
+		int heard = Log.Length;
+		Shoot();
+		Wait(4);
+		Assert.DoesNotContain("Sound:", Log.Substring(heard));
 		Load("Menu");
 		Assert.Equal((0f, "SoundOn"), (AudioListener.volume, Tex("Sound").texture.name));
 		Wait(4.6f);

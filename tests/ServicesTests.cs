@@ -55,6 +55,23 @@ public class ServicesTests : GameTest
 		Assert.Equal(guns != "1_1_1_1_1_1", Visible("UnlockGuns"));
 	}
 
+	// The tap that asks to buy also hides the popup when it ends.
+	[Fact]
+	public void GunSelection_UnlockGunsSidePopupOnEveryThirdVisitAsksToBuyAndHides()
+	{
+		Boot();
+		for (int i = 1; i <= 3; i++)
+		{
+			Load("GunSelection");
+			Wait(.6f);
+			Assert.Equal(i == 3, Visible("UnlockGunsPopup"));
+		}
+		Click("UnlockGunsPopup");
+		Assert.Equal(1, Count("Billing: purchase of com.integer.americansniperassassin.unlockallguns refused"));
+		Wait(.6f);
+		Assert.False(Visible("UnlockGunsPopup"));
+	}
+
 	[Fact]
 	public void GunSelection_ModelTurnsByItselfAndWithADragAndTheShopSlidesInAndOut()
 	{

@@ -105,7 +105,7 @@ namespace UnityEngine
 		public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
 	}
 
-	// ---- sound: says on the console what it would play ----
+	// ---- sound: says on the console what it would play, unless the listener's volume is 0 ----
 	public class AudioClip : Object { }
 
 	public class AudioSource : Behaviour
@@ -115,7 +115,7 @@ namespace UnityEngine
 		public bool loop;
 		public void Play() { Say(clip); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Say(clip); }
-		static void Say(AudioClip c) { Console.WriteLine("Sound: " + (c is null ? "(none)" : c.name)); }
+		static void Say(AudioClip c) { if (AudioListener.volume > 0) Console.WriteLine("Sound: " + (c is null ? "(none)" : c.name)); }
 	}
 
 	public class AudioListener : Behaviour { public static float volume = 1f; }
