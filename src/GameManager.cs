@@ -424,7 +424,7 @@ public class GameManager : MonoBehaviour {
 
 	public void SetBulletCamera()
 	{
-		if(StaticVariables._levelNumber <= 8)
+		if((StaticVariables._levelNumber <= 8 && StaticVariables.ThemeName == "Theme1") || (StaticVariables._levelNumber1 <= 8 && StaticVariables.ThemeName == "Theme2"))
 		{
 			selectedCam = 0;
 		}
@@ -628,7 +628,8 @@ public class GameManager : MonoBehaviour {
                 return;
             }
         }
-        if (StaticVariables._levelNumber == 7 || StaticVariables._levelNumber == 10 || StaticVariables._levelNumber == 14)
+        int level = StaticVariables.ThemeName == "Theme2" ? StaticVariables._levelNumber1 : StaticVariables._levelNumber;
+        if (level == 7 || level == 10 || level == 14)
         {
             NativePopUp.myScript.Show_Share();
         }

@@ -16,7 +16,7 @@ public class LevelTextandtarget : MonoBehaviour {
 		{
 			GameManager._manager._description.fontSize =_fontSize;	
 		}
-		string[] _text = new string[5];
+		string[] _text = { _levelDescriptionText };
 		if(_levelDescriptionText.Contains("-"))
 		{
 			_text = _levelDescriptionText.Split('-');

@@ -301,14 +301,14 @@ public class MenuManager : MonoBehaviour
 	{
 		_pre.enabled = true;
 		_next.enabled = false;
-		iTween.MoveTo(_storeParent, iTween.Hash("x", -0.95f, "easseType", iTween.EaseType.linear));
+		iTween.MoveTo(_storeParent, iTween.Hash("x", -0.95f, "easetype", iTween.EaseType.linear));
 	}
 
 	public void OnStorePre()
 	{
 		_next.enabled = true;
 		_pre.enabled = false;
-		iTween.MoveTo(_storeParent, iTween.Hash("x", 0, "easseType", iTween.EaseType.linear));
+		iTween.MoveTo(_storeParent, iTween.Hash("x", 0, "easetype", iTween.EaseType.linear));
 	}
 
     public void MovingFalse()

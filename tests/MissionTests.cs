@@ -55,6 +55,11 @@ public class MissionTests : GameTest
 		}
 		Key(KeyCode.D);
 		Assert.All(rc, c => Assert.False(c.GetComponent<Animator>().enabled));
+		// A description with no dash is one line.
+		lv.SetActive(false);
+		lv.GetComponent<LevelTextandtarget>()._levelDescriptionText = "Eliminate the target";
+		Gm._levelManager.SetLevel(level - 1);
+		Assert.Equal("Eliminate the target\n", Text("Description"));
 	}
 
 	// The other targets of the level are taken down first; the one ahead is shot in the head or body.
