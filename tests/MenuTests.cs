@@ -1,5 +1,5 @@
 // The start and the menu: boot, loading screen, saved progress, daily bonus, menu pages, sound,
-// the test menu and the menu's effects (jobs 1-6, 15, 16).
+// the test menu and the menu's effects.
 using System;
 using System.Collections.Generic;
 using System.Linq;

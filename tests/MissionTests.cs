@@ -1,4 +1,4 @@
-// Missions: play, win, reload, pause, failure and its offers, the level-10 lorry (jobs 8-10).
+// Missions: play, win, reload, pause, failure and its offers, the level-10 lorry.
 using System.Linq;
 using UnityEngine;
 using Xunit;

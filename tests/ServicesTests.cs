@@ -1,4 +1,4 @@
-// Gun selection, the store and billing, unlock all guns, ads and native popups (jobs 7, 11-14).
+// Gun selection, the store and billing, unlock all guns, ads and native popups.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
