@@ -9,11 +9,11 @@ public class DailyBonusScript : MonoBehaviour {
 	void Awake()
 	{
 		// First run: the streak starts at day one and is unclaimed.
-		if(!PlayerPrefs.HasKey(StaticVariables._dailyBonusStrin))
+		if(!PlayerPrefs.HasKey(StaticVariables._dailyBonusDate))
 		{//Daily Login
-			StaticVariables.isDailyBonusAvaliable = true;
+			StaticVariables.isDailyBonusAvailable = true;
 
-			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,System.DateTime.Today.ToString());
+			PlayerPrefs.SetString(StaticVariables._dailyBonusDate,System.DateTime.Today.ToString());
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,1);
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0);
 		}
@@ -22,41 +22,41 @@ public class DailyBonusScript : MonoBehaviour {
 			System.DateTime today = System.DateTime.Today;
 
 			// Both dates are midnight values from DateTime.Today, so TotalDays is a whole number.
-			System.DateTime lastLoginDate = System.DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusStrin));
+			System.DateTime lastLoginDate = System.DateTime.Parse(PlayerPrefs.GetString(StaticVariables._dailyBonusDate));
 
-			System.TimeSpan gameCurrentDate = today - lastLoginDate;	
+			System.TimeSpan sinceLastLogin = today - lastLoginDate;	
 			int dayCount = PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount);
 
 			// Logging in the next day extends the streak, for example from 2 to 3, and reopens the
 			// claim.
-			if(gameCurrentDate.TotalDays == 1)
+			if(sinceLastLogin.TotalDays == 1)
 			{
 				dayCount ++;
-				StaticVariables.isDailyBonusAvaliable = true;
+				StaticVariables.isDailyBonusAvailable = true;
 				PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0);
 			}
-			else if(gameCurrentDate.TotalDays <= 0)
+			else if(sinceLastLogin.TotalDays <= 0)
 			{
 				if(PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed) == 0)
 				{
-					StaticVariables.isDailyBonusAvaliable = true;
+					StaticVariables.isDailyBonusAvailable = true;
 				}
 				else
 				{
-					StaticVariables.isDailyBonusAvaliable = false;
+					StaticVariables.isDailyBonusAvailable = false;
 				}
 			}
 			else
 			{
 				PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed,0);
 				dayCount = 1;
-				StaticVariables.isDailyBonusAvaliable = true;
+				StaticVariables.isDailyBonusAvailable = true;
 
 				//say you are 2 days late and not come back
 			}
 
 			// Stored after every branch so the next comparison uses today.
-			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin,today.ToString());
+			PlayerPrefs.SetString(StaticVariables._dailyBonusDate,today.ToString());
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount,dayCount);
 		}
 	}

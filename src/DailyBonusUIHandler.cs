@@ -19,10 +19,10 @@ public class DailyBonusUIHandler : MonoBehaviour {
 		if(PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed) == 1)
 			return;
 		int pos = Mathf.Min(PlayerPrefs.GetInt(StaticVariables._dailyBonusDaysCount), 6) - 1;
-		StaticVariables._scoreVal += StaticVariables.dialyBonusVal[pos];
+		StaticVariables._scoreVal += StaticVariables.dailyBonusVal[pos];
 		PlayerPrefs.SetInt("ScoreVal", StaticVariables._scoreVal);
 		PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, 1);
-		StaticVariables.isDailyBonusAvaliable = false;
+		StaticVariables.isDailyBonusAvailable = false;
 		setDataBasedOnSelected();
 	}
 	private void setDataBasedOnSelected()

@@ -5,21 +5,21 @@ using UnityEngine;
 
 public class GameConfigs2015 : MonoBehaviour {
 
-	public static GameConfigs2015 mee;
+	public static GameConfigs2015 Instance;
 
 	static string gameLink = "http://game.example/";
 
 	void Awake () {
-		if (mee != null && mee != this)
+		if (Instance != null && Instance != this)
 		{
 			Destroy(gameObject);
 			return;
 		}
-		mee = this;
+		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 
-	public void sendGmailFeebBack(string subject, string body)
+	public void sendGmailFeedback(string subject, string body)
 	{
 		Application.OpenURL("mailto:?subject=" + System.Uri.EscapeDataString(subject) + "&body=" + System.Uri.EscapeDataString(body));
 	}

@@ -24,7 +24,7 @@ public class GameManager : MonoBehaviour {
 	public BulletCamera[] _camerasForBulltes;
 	public int selectedCam;
 	float _downTime;
-	float tempScoreVAl;
+	float tempScoreVal;
 	public bool slideBarTouch;
 	public bool forMobile;
 	public bool acclometer;
@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour {
         {
             StaticVariables.ThemeName = "Theme1";           
             StaticVariables._levelNumber = 1;
-            gameConfigs.mee.runActions(gameConfigs.MENU_page);
+            gameConfigs.Instance.runActions(gameConfigs.MENU_page);
         }
         _reload.text = string.Empty;
         Screen.lockCursor = true;
@@ -583,21 +583,21 @@ public class GameManager : MonoBehaviour {
     {
         print("UnlockALlLevelsNATIVE");
 
-        NativePopUp.myScript.UnLockAllLevels();
+        NativePopUp.Instance.UnLockAllLevels();
     }
 
     public void UnlockNativePopUpforGuns()
     {
         print("UnlockALlGunsNATIVE");
 
-        NativePopUp.myScript.UnLockAllChar();
+        NativePopUp.Instance.UnLockAllChar();
     }
 
     public void AdLevelWin()
     {
         if (Application.platform == RuntimePlatform.WP8Player)
         {
-            gameConfigs.mee.runActions(gameConfigs.LEVELCOMPLETE_page);
+            gameConfigs.Instance.runActions(gameConfigs.LEVELCOMPLETE_page);
         }
         else
         {
@@ -609,7 +609,7 @@ public class GameManager : MonoBehaviour {
     {
         if (Application.platform == RuntimePlatform.WP8Player)
         {
-            gameConfigs.mee.runActions(gameConfigs.LEVELFAIL_page);
+            gameConfigs.Instance.runActions(gameConfigs.LEVELFAIL_page);
         }
         else
         {
@@ -624,14 +624,14 @@ public class GameManager : MonoBehaviour {
         {
             if ((StaticVariables._levelNumber % 3 == 0 && StaticVariables.ThemeName == "Theme1") || (StaticVariables._levelNumber1 % 3 == 0 && StaticVariables.ThemeName == "Theme2"))
             {
-                NativePopUp.myScript.Show_Rate1();
+                NativePopUp.Instance.Show_Rate1();
                 return;
             }
         }
         int level = StaticVariables.ThemeName == "Theme2" ? StaticVariables._levelNumber1 : StaticVariables._levelNumber;
         if (level == 7 || level == 10 || level == 14)
         {
-            NativePopUp.myScript.Show_Share();
+            NativePopUp.Instance.Show_Share();
         }
     }
 	
@@ -725,13 +725,13 @@ public class GameManager : MonoBehaviour {
 	IEnumerator SetScoreOfMissionReward(int val)
 	{
 		yield return new WaitForSeconds(1f);
-		while (val > tempScoreVAl)
+		while (val > tempScoreVal)
 		{
-			tempScoreVAl += Time.deltaTime * val;
-			_missionReward.text = ((int)tempScoreVAl) + "";
+			tempScoreVal += Time.deltaTime * val;
+			_missionReward.text = ((int)tempScoreVal) + "";
 			yield return new WaitForSeconds(0.01f);
 		}
-		tempScoreVAl = 0;
+		tempScoreVal = 0;
 		_missionReward.text = val + "";
 		StartCoroutine("SetScoreOfHeadShots", (int)(headShotCount * 5000));
 	}
@@ -739,13 +739,13 @@ public class GameManager : MonoBehaviour {
 	IEnumerator SetScoreOfHeadShots(int val)
 	{
 		yield return new WaitForSeconds(0.5f);
-		while (val > tempScoreVAl)
+		while (val > tempScoreVal)
 		{
-			tempScoreVAl += Time.deltaTime * val;
-			_headShots.text = ((int)tempScoreVAl) + "";
+			tempScoreVal += Time.deltaTime * val;
+			_headShots.text = ((int)tempScoreVal) + "";
 			yield return new WaitForSeconds(0.01f);
 		}
-		tempScoreVAl = 0;
+		tempScoreVal = 0;
 		_headShots.text = val + "";
 		StartCoroutine("SetScoreOfTotal", (int)(5000 + 5000 * headShotCount));
 	}
@@ -753,13 +753,13 @@ public class GameManager : MonoBehaviour {
 	IEnumerator SetScoreOfTotal(int val)
 	{
 		yield return new WaitForSeconds(0.5f);
-		while (val > tempScoreVAl)
+		while (val > tempScoreVal)
 		{
-			tempScoreVAl += Time.deltaTime * val;
-			_totalScore.text = ((int)tempScoreVAl) + "";
+			tempScoreVal += Time.deltaTime * val;
+			_totalScore.text = ((int)tempScoreVal) + "";
 			yield return new WaitForSeconds(0.01f);
 		}
-		tempScoreVAl = 0;
+		tempScoreVal = 0;
 		_totalScore.text = val + "";
 	}
 }

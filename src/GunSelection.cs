@@ -208,23 +208,23 @@ public class GunSelection : MonoBehaviour
     {
         iTween.MoveTo(this._ShopUI, iTween.Hash("position", Vector3.zero, "time", 
                     0.5f, "easetype", iTween.EaseType.linear, "islocal", true));
-        Invoke("DisbaleAfterDelay", 0.5f);
+        Invoke("DisableAfterDelay", 0.5f);
     }
 
     public void DisableShopUI()
     {
-        Invoke("EanbleGunSelection", 0.15f);
+        Invoke("EnableGunSelection", 0.15f);
         iTween.MoveTo(this._ShopUI, iTween.Hash("position", new Vector3(-1500, 0, 0), "time", 
                        0.5f, "easetype", iTween.EaseType.linear, "islocal", true));
     }
 
-    void DisbaleAfterDelay()
+    void DisableAfterDelay()
     {
         _GunSelection.SetActive(false);
         _GunSelectionUnlockBtn.SetActive(false);
     }
 
-    void EanbleGunSelection()
+    void EnableGunSelection()
     {
         _GunSelection.SetActive(true);
         _GunSelectionUnlockBtn.SetActive(true);

@@ -6,7 +6,7 @@ public class InGameAd : MonoBehaviour {
 	void Start () {
         if (Application.platform == RuntimePlatform.Android)
         {
-            gameConfigs.mee.runActions(gameConfigs.INGAME_page);
+            gameConfigs.Instance.runActions(gameConfigs.INGAME_page);
         }
         else
         {

@@ -25,11 +25,11 @@ public class LevelTextandtarget : MonoBehaviour {
 		
 		GameManager._manager._levelManager.targetedCount = _levelTargetCount;
 		GameManager._manager._targetVal.text = _levelTargetCount.ToString();
-		string TempString = string.Empty;
+		string descriptionText = string.Empty;
 		for (int i = 0; i < _text.Length; i++) 
 		{
-			TempString += _text[i] + "\n";
+			descriptionText += _text[i] + "\n";
 		}
-		GameManager._manager._levelManager._text = TempString;
+		GameManager._manager._levelManager._text = descriptionText;
 	}
 }

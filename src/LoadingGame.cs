@@ -52,6 +52,6 @@ public class LoadingGame : MonoBehaviour
     public void OnSupportClick()
     {
         Debug.Log("SUPPORT CLICK");
-        GameConfigs2015.mee.sendGmailFeebBack("Feedback American Sniper Assassin 3D",string.Empty);
+        GameConfigs2015.Instance.sendGmailFeedback("Feedback American Sniper Assassin 3D",string.Empty);
     }
 }

@@ -11,7 +11,7 @@ public class Menu1 : MonoBehaviour {
 	// Use this for initialization
 	private void Start () {
 
-		gameConfigs.mee.runActions (gameConfigs.MENU_page);
+		gameConfigs.Instance.runActions (gameConfigs.MENU_page);
 		print ("this");
 
 
@@ -37,13 +37,13 @@ public class Menu1 : MonoBehaviour {
 	}
 if (GUI.Button(new Rect(200,600,200,100), "Whatsapp"))
 	{ 
-	gameConfigs.mee.shareWhatsapp("I am Playing this game http://game.example/mt/wa/");
+	gameConfigs.Instance.shareWhatsapp("I am Playing this game http://game.example/mt/wa/");
 }
 		if (GUI.Button (new Rect (10, 600, 150, 100), "Twitter")) {
-			gameConfigs.mee.shareTwitter ("I am Playing this game http://game.example/mt/tw/");
+			gameConfigs.Instance.shareTwitter ("I am Playing this game http://game.example/mt/tw/");
 		}
 		if (GUI.Button (new Rect (10, 700, 150, 100), "FB Messenger")) {
-			gameConfigs.mee.shareFBMessenger ("I am Playing this game http://game.example/mt/fm/");
+			gameConfigs.Instance.shareFBMessenger ("I am Playing this game http://game.example/mt/fm/");
 		}
 
 		if (GUI.Button(new Rect(100,470,200,100), "PromoCode"))

@@ -6,7 +6,7 @@ public class MenuAd : MonoBehaviour {
 	void Start () {
         if (Application.platform == RuntimePlatform.Android)
         {
-            gameConfigs.mee.runActions(gameConfigs.MENU_page);
+            gameConfigs.Instance.runActions(gameConfigs.MENU_page);
         }
         else
         {

@@ -21,7 +21,7 @@ public class MenuManager : MonoBehaviour
 	public ParticleSystem _settingsParticle;
 	public ParticleSystem _storeParticle;
 	public ParticleSystem _playParticel;
-    private bool movinig;
+    private bool moving;
 	public GUITexture unlockAllLevels;
     public GUITexture cliamButton;
     public GUITexture dailyBonusBtn;
@@ -79,7 +79,7 @@ public class MenuManager : MonoBehaviour
 		if(PlayerPrefs.GetInt("RATING_COUNT") % 3 == 0 && PlayerPrefs.GetInt("RATING_STATUS") == 0 && StaticVariables._unlockedLevels > 2)
 		{
 			Debug.Log("RATE --- ");
-			NativePopUp.myScript.Show_Rate1();
+			NativePopUp.Instance.Show_Rate1();
 		}
 
         if (PlayerPrefs.GetInt(StaticVariables._dailyBonusClaimed) == 1)
@@ -110,7 +110,7 @@ public class MenuManager : MonoBehaviour
 	}
 	public void OnPlayClick()
 	{
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             homePage.ReverseAll();
@@ -120,7 +120,7 @@ public class MenuManager : MonoBehaviour
 			_settingsParticle.enableEmission = false;
 			_storeParticle.enableEmission = false;
 			_playParticel.enableEmission = true;
-			movinig = true;
+			moving = true;
 
 			if (StaticVariables._unlockedLevels == 15 && StaticVariables._unlockedLevels1 == 15)
             {
@@ -152,31 +152,31 @@ public class MenuManager : MonoBehaviour
 
 	public void OnHomeClick()
 	{
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             _targetPos = _startPos.transform;
             homePage.CallAllAnims();
             themePage.ReverseAll();
-			movinig = true;
+			moving = true;
         }
 	}
 
     public void OnThemeHomeClick()
     {
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             _targetPos = _startPos.transform;
             homePage.CallAllAnims();
             themePage.ReverseAll();
-			movinig = true;
+			moving = true;
         }
     }
 
 	public void OnSettingsClick()
 	{
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             _targetPos = _settingsPos.transform;
@@ -185,13 +185,13 @@ public class MenuManager : MonoBehaviour
 			_settingsParticle.enableEmission = true;
 			_storeParticle.enableEmission = false;
 			_playParticel.enableEmission = false;
-			movinig = true;
+			moving = true;
         }
 	}
 	
 	public void OnSettingsHome()
 	{
-        if (!movinig)
+        if (!moving)
         {
             StaticVariables._unlockedLevels = PlayerPrefs.GetInt("UnlockedLevels");
             StaticVariables._unlockedLevels1 = PlayerPrefs.GetInt("UnlockedLevels1");
@@ -199,13 +199,13 @@ public class MenuManager : MonoBehaviour
             _targetPos = _startPos.transform;
             homePage.CallAllAnims();
             settingsPage.ReverseAll();
-			movinig = true;
+			moving = true;
         }
 	}
 
 	public void OnStoreClick()
 	{
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             _targetPos = _storePos.transform;
@@ -214,23 +214,23 @@ public class MenuManager : MonoBehaviour
 			_settingsParticle.enableEmission = false;
 			_storeParticle.enableEmission = true;
 			_playParticel.enableEmission = false;
-			movinig = true;
+			moving = true;
         }
 	}
 	
 	public void ONStoreHomeClick()
 	{
-        if (!movinig)
+        if (!moving)
         {
             Invoke("MovingFalse", 1);
             _targetPos = _startPos.transform;
             storePage.ReverseAll();
             homePage.CallAllAnims();
-			movinig = true;
+			moving = true;
         }
 	}
 
-	public bool LevelUnlockheck(int number)
+	public bool LevelUnlockCheck(int number)
 	{
         if (StaticVariables._unlockedLevels >= number)
         {
@@ -239,7 +239,7 @@ public class MenuManager : MonoBehaviour
 		return false;
 	}
 	
-	public bool LevelUnlockheck1(int number)
+	public bool LevelUnlockCheck1(int number)
 	{
         if (StaticVariables._unlockedLevels1 >= number)
         {
@@ -250,7 +250,7 @@ public class MenuManager : MonoBehaviour
 
 	public void NextButtonClick()
 	{
-        if (LevelUnlockheck(StaticVariables._levelNumber + 1))
+        if (LevelUnlockCheck(StaticVariables._levelNumber + 1))
         {
 			if(StaticVariables._levelNumber == 15)
             {
@@ -274,7 +274,7 @@ public class MenuManager : MonoBehaviour
 	
 	public void NextButtonClick1()
 	{
-        if (LevelUnlockheck1(StaticVariables._levelNumber1 + 1))
+        if (LevelUnlockCheck1(StaticVariables._levelNumber1 + 1))
         {
 			if(StaticVariables._levelNumber1 == 15)
             {
@@ -313,7 +313,7 @@ public class MenuManager : MonoBehaviour
 
     public void MovingFalse()
     {
-        movinig = false;
+        moving = false;
     }
 
 	public void OnStartMission(int number)

@@ -7,15 +7,15 @@ using Prime31;
 
 public class NativePopUp : MonoBehaviour {
 
-	public static NativePopUp myScript;
+	public static NativePopUp Instance;
 
 	void Awake () {
-		if (myScript != null && myScript != this)
+		if (Instance != null && Instance != this)
 		{
 			Destroy(gameObject);
 			return;
 		}
-		myScript = this;
+		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

@@ -31,11 +31,11 @@ public class SoundManager : MonoBehaviour
     {
         AudioListener.volume = Convert.ToInt32(!StaticVariables.soundOff);
 
-        GameObject[] auido = GameObject.FindGameObjectsWithTag("AudioSource");
+        GameObject[] audioObjects = GameObject.FindGameObjectsWithTag("AudioSource");
 
-        for (int i = 0; i < auido.Length; i++)
+        for (int i = 0; i < audioObjects.Length; i++)
         {
-            Destroy(auido[i].gameObject);
+            Destroy(audioObjects[i].gameObject);
         }
 	}
 

@@ -9,7 +9,7 @@ public static class StaticVariables
 
     public static bool firstTimeLoad = false;
 
-    public static bool isDailyBonusAvaliable = false;
+    public static bool isDailyBonusAvailable = false;
 
     public static float _sliderValue = 0;
     
@@ -24,7 +24,7 @@ public static class StaticVariables
 	static 	public bool unlockAllLevelsShowing;
     static public bool unlockAllGunsShowing;
 
-    public static int[] dialyBonusVal = { 500, 1000, 1500, 2000, 2500, 3000, 3500 };
+    public static int[] dailyBonusVal = { 500, 1000, 1500, 2000, 2500, 3000, 3500 };
 
     public static bool canNotShowPopUp;
 
@@ -34,10 +34,10 @@ public static class StaticVariables
 
     public static int loadedNumberofTimes;
 
-    public static string _dailyBonusStrin = "CheckDailyBonus";
+    public static string _dailyBonusDate = "CheckDailyBonus";
     public static string _dailyBonusDaysCount = "CheckDailyBonusDays";
     public static string _dailyBonusClaimed = "IsDailyBonusClaimed";
 
-    public static int lastTimePlayedThem1Level;
-    public static int lastTimePlayedThem2Level;
+    public static int lastTimePlayedTheme1Level;
+    public static int lastTimePlayedTheme2Level;
 }

@@ -7,7 +7,7 @@ using AppodealAds.Unity.Api;
 
 public class gameConfigs : MonoBehaviour {
 
-	public static gameConfigs mee;
+	public static gameConfigs Instance;
 
 	// The ad placements, one a page.
 	public static string MENU_page = "menu";
@@ -19,12 +19,12 @@ public class gameConfigs : MonoBehaviour {
 	public static string NoAdsDone = "NoAdsDone";
 
 	void Awake () {
-		if (mee != null && mee != this)
+		if (Instance != null && Instance != this)
 		{
 			Destroy(gameObject);
 			return;
 		}
-		mee = this;
+		Instance = this;
 		DontDestroyOnLoad(gameObject);
 	}
 

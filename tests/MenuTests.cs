@@ -65,14 +65,14 @@ public class MenuTests : GameTest
 	{
 		if (daysAgo >= 0)
 		{
-			PlayerPrefs.SetString(StaticVariables._dailyBonusStrin, DateTime.Today.AddDays(-daysAgo).ToString());
+			PlayerPrefs.SetString(StaticVariables._dailyBonusDate, DateTime.Today.AddDays(-daysAgo).ToString());
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusDaysCount, count);
 			PlayerPrefs.SetInt(StaticVariables._dailyBonusClaimed, claimed);
 		}
 		PlayerPrefs.SetInt("ScoreVal", 100);
 		Boot();
 		Assert.Equal(newCount, Int(StaticVariables._dailyBonusDaysCount));
-		Assert.Equal(DateTime.Today.ToString(), PlayerPrefs.GetString(StaticVariables._dailyBonusStrin));
+		Assert.Equal(DateTime.Today.ToString(), PlayerPrefs.GetString(StaticVariables._dailyBonusDate));
 		Assert.Equal(bonus > 0, Tex("DailyBonus").enabled);
 		int slot = Math.Min(newCount, 6);
 		for (int i = 1; i <= 6; i++)
