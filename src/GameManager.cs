@@ -242,7 +242,6 @@ public class GameManager : MonoBehaviour {
 					if( slideBarTouch && _state != GunStateProp.reloading)
 					{
 						_scopeValText.text = _scopeText;
-						Vector2 viewPort = Camera.main.ScreenToViewportPoint(Input.mousePosition);
 						Rect sliderRect = _sliderBar.pixelInset;
 						StaticVariables._sliderValue = Mathf.Clamp(Input.mousePosition.y , sliderMinHeight , sliderMaxHeight);
                         sliderRect.y = StaticVariables._sliderValue - (sliderMinHeight - Screen.height / 10) * (StaticVariables._sliderValue / sliderMinHeight); 
@@ -275,7 +274,6 @@ public class GameManager : MonoBehaviour {
                         if (slideBarTouch)
                         {
                             _scopeValText.text = _scopeText;
-                            Vector2 viewPort = Camera.main.ScreenToViewportPoint(_touch.position);
                             Rect sliderRect = _sliderBar.pixelInset;
                             StaticVariables._sliderValue = Mathf.Clamp(_touch.position.y, sliderMinHeight, sliderMaxHeight);
                             sliderRect.y = StaticVariables._sliderValue - (sliderMinHeight - Screen.height / 10) * (StaticVariables._sliderValue / sliderMinHeight); 
@@ -306,7 +304,7 @@ public class GameManager : MonoBehaviour {
         }
 		RaycastHit hit;
 		
-		if (Physics.Raycast(_cameraController._targetCamera.transform.position, _cameraController._targetCamera.transform.transform.forward, out hit , 10000 )) 
+		if (Physics.Raycast(_cameraController._targetCamera.transform.position, _cameraController._targetCamera.transform.forward, out hit , 10000 )) 
 		{
 			bool enemyHeadShot = false;
 			bulletsCount--;
@@ -536,7 +534,7 @@ public class GameManager : MonoBehaviour {
         {
             PlayerPrefs.SetString(MyGamePrefs.Is_NewGame, "false");
             introHeadShot.text = headShotCount.ToString();
-            introTotal.text = ((5000 + 5000 * headShotCount)).ToString();
+            introTotal.text = (5000 + 5000 * headShotCount).ToString();
             introLevlComplete.SetActive(true);
         }
         else
@@ -572,7 +570,7 @@ public class GameManager : MonoBehaviour {
             }
         }
 
-		StaticVariables._scoreVal = StaticVariables._scoreVal + (int)((5000 + 5000 * headShotCount));
+		StaticVariables._scoreVal = StaticVariables._scoreVal + (int)(5000 + 5000 * headShotCount);
 		PlayerPrefs.SetInt("ScoreVal", StaticVariables._scoreVal);
 
 		Invoke("CheckRate" , 1f);   

@@ -19,13 +19,12 @@ public class NativeRate1 : MonoBehaviour
 	
 	private void init(string title, string message, string yes, string no)
 	{
-		MNAndroidDialog mnandroidDialog = MNAndroidDialog.Create(title, message, yes, no);
-		mnandroidDialog.OnComplete += new Action<MNDialogResult>(this.OnCompleteListener);
+		MNAndroidDialog.Create(title, message, yes, no).OnComplete += OnCompleteListener;
 	}
 	
 	private void OnCompleteListener(MNDialogResult res)
 	{
-		this.OnComplete(res);
+		OnComplete(res);
 	}
 
 	/// <summary>
